@@ -1,0 +1,9 @@
+/// <summary>
+/// One pool for each kind of pooled object.
+/// </summary>
+public enum PoolType
+{
+    Blast,
+    DoubleHit,
+    Enemy
+}
