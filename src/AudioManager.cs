@@ -25,23 +25,23 @@ public class AudioManager : MonoBehaviour
     private void Awake()
     {
         // This runs before the duplicate check, so the first instance survives scene loads and any
-        // later copy is destroyed.
+        // later copy is destroyed; an instance already found through Instance is kept.
         DontDestroyOnLoad(this.gameObject);
 
         if(instance == null)
         {
             instance = this;
         }
-        else
+        else if (instance != this)
         {
             DestroyObject(this.gameObject);
         }
     }
     void Start()
     {
-        // Sound is written as "unmuted" on every start, so the check below passes and the
-        // background music plays.
-        PlayerPrefs.SetString("Sound", "unmuted");
+        // Sound is written as "unmuted" only when no choice is saved, so a saved mute holds and
+        // the background music plays otherwise.
+        if (PlayerPrefs.GetString("Sound") == string.Empty) PlayerPrefs.SetString("Sound", "unmuted");
         if (PlayerPrefs.GetString("Sound") == "unmuted" || PlayerPrefs.GetString("Sound") == string.Empty)
         {
             Instance.PlayAudio(AudioName.BGM);

@@ -44,11 +44,13 @@ public class CompleteCameraController : MonoBehaviour
 
         if (IsLerping)
         {
-            // Lerp clamps t, so smoothTime reaches maxValue exactly after one second. A second
-            // one-second leg then eases it to 0.2.
+            // smoothTime reaches maxValue exactly after one second. A second one-second leg then
+            // eases it to 0.2.
             smoothTime = Mathf.Lerp(minValue, maxValue, Time.time - StartTime);
+            if (Time.time - StartTime >= 1) smoothTime = maxValue;
 
-            // The exact comparison holds because Lerp returns the end value once t reaches 1.
+            // The exact comparison holds because smoothTime is set to the end value once t reaches 1,
+            // where Lerp's float arithmetic may land just beside it.
             if(smoothTime == maxValue)
             {
                 minValue = maxValue;

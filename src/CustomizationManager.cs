@@ -90,6 +90,8 @@ public class CustomizationManager : MonoBehaviour {
       }
 
       // SCALING THE OBJECT
+      // A skin still shrinking from an unfinished slide is set to its end scale.
+      if (isMoving) OtherObj.localScale = OtherObjScale;
       OtherObj = ChildTransform[i].GetComponent<RectTransform>();
       CurrentObj = ChildTransform[i - 1].GetComponent<RectTransform>();
 
@@ -124,6 +126,8 @@ public class CustomizationManager : MonoBehaviour {
       }
 
       // SCALING THE OBJECT
+      // A skin still shrinking from an unfinished slide is set to its end scale.
+      if (isMoving) OtherObj.localScale = OtherObjScale;
       OtherObj = ChildTransform[i].GetComponent<RectTransform>();
       CurrentObj = ChildTransform[i + 1].GetComponent<RectTransform>();
 

@@ -27,7 +27,7 @@ public class DirectMoving : MonoBehaviour
     {
         if (WorldDirection && Player.Instance.IsGamePlay)
         {
-            this.transform.Translate(this.transform.forward * speed * Direction * Time.deltaTime);
+            this.transform.Translate(this.transform.forward * speed * Direction * Time.deltaTime, Space.World);
         }
         else if(Player.Instance.IsGamePlay || IsBullet)
         {

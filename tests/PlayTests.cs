@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,10 @@ public class SoundTests : SceneTest
         Assert.Same(first, AudioManager.Instance);
         Assert.True(Audio(AudioName.BGM).isPlaying);
         Assert.Equal(Constants.GameStart, PlayerPrefs.GetString(Constants.GameState));
+
+        // Unity may call Awake after another script's Awake has found this manager through Instance.
+        typeof(AudioManager).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(first, null);
+        Assert.Same(first, AudioManager.Instance);
     }
 
     [Fact]
@@ -260,5 +265,8 @@ public class MoverTests : SceneTest
         Player.Instance.IsGamePlay = true;
         Host.Run(1);
         Assert.Equal(30, mover.transform.position.z, 3);
+        mover.transform.Rotate(Vector3.up, 90);
+        Host.Run(1);
+        Assert.Equal((10.0f, 30.0f), ((float)System.Math.Round(mover.transform.position.x, 3), (float)System.Math.Round(mover.transform.position.z, 3)));
     }
 }

@@ -33,9 +33,14 @@ namespace UnityEngine
             eulerAngles += axis * angle;
         }
 
-        // In the object's own axes, as Unity's default.
-        public void Translate(Vector3 translation)
+        // In the object's own axes, as Unity's default, or in the world's.
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
+            if (relativeTo == Space.World)
+            {
+                position += translation;
+                return;
+            }
             Vector3 f = forward;
             Vector3 right = new Vector3(f.z, 0.0f, -f.x);
             position += right * translation.x + Vector3.up * translation.y + f * translation.z;
@@ -44,5 +49,11 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+    }
+
+    public enum Space
+    {
+        World,
+        Self
     }
 }
