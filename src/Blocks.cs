@@ -48,7 +48,7 @@ public class Blocks : MonoBehaviour
         if (health >= 1000.0f)
         {
             number.fontSize = 50;
-            number.text = ((health / 1000.0f)).ToString("N") + "\nK";
+            number.text = (health / 1000.0f).ToString("N") + "\nK";
         }
         else if (health >= 100.0f)
         {
@@ -71,11 +71,9 @@ public class Blocks : MonoBehaviour
             if (collision.tag == "bullet" || collision.tag == "bullet2" || collision.tag == "rocket")
             {
                 isSwitched = true;
-                var player = FindObjectOfType<Player>();
-                var playerObj = player.gameObject;
-                Vector3 a = playerObj.transform.position;
-                dist = Vector3.Distance(transform.position, a);
-                Xdist = Mathf.Abs(a.x - transform.position.x);
+                Vector3 playerPosition = FindObjectOfType<Player>().transform.position;
+                dist = Vector3.Distance(transform.position, playerPosition);
+                Xdist = Mathf.Abs(playerPosition.x - transform.position.x);
             }
         }
         
@@ -146,7 +144,7 @@ public class Blocks : MonoBehaviour
         if (health >= 1000.0f)
         {
             number.fontSize = 50;
-            number.text = ((health / 1000.0f)).ToString("N")+"\nK";
+            number.text = (health / 1000.0f).ToString("N")+"\nK";
         }
         else if (health >= 100.0f)
         {
