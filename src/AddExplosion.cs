@@ -14,9 +14,9 @@ public class AddExplosion : MonoBehaviour
 
     public void VanBlast()
     {
-        foreach(GameObject a in blast)
+        foreach(GameObject piece in blast)
         {
-            var rb = a.GetComponent<Rigidbody>();
+            var rb = piece.GetComponent<Rigidbody>();
 
             // The integer overloads of Random.Range exclude the max, so the upward speed is 4 or 5
             // and the forward speed is -1 to 4.
