@@ -267,6 +267,7 @@ public class MoverTests : SceneTest
         Assert.Equal(30, mover.transform.position.z, 3);
         mover.transform.Rotate(Vector3.up, 90);
         Host.Run(1);
-        Assert.Equal((10.0f, 30.0f), ((float)System.Math.Round(mover.transform.position.x, 3), (float)System.Math.Round(mover.transform.position.z, 3)));
+        Assert.Equal(10, mover.transform.position.x, 3);
+        Assert.Equal(30, mover.transform.position.z, 3);
     }
 }
